@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class NobodyManager : MonoBehaviour
+{
+    void Start()
+    {
+        
+    }
+
+    void Update()
+    {
+        
+    }
+}
