@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// The rag doll's root, told by its parts whether it is on the ground.
+/// </summary>
+public class RagDollControl : MonoBehaviour
+{
+    public bool _grounded;
+}

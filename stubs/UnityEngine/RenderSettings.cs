@@ -1,0 +1,9 @@
+// Stand-in for Unity's RenderSettings (the engine can't run here): the scene's fog colour and ambient light.
+namespace UnityEngine
+{
+    public static class RenderSettings
+    {
+        public static Color fogColor = new Color(0.5f, 0.5f, 0.5f, 1);
+        public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
+    }
+}

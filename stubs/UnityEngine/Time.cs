@@ -1,0 +1,14 @@
+// Stand-in for Unity's Time (the engine can't run here): the host's fixed frame clock.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+
+        public static float time { get; internal set; }
+
+        public static float fixedDeltaTime { get; internal set; } = 0.02f;
+
+        public static int frameCount { get; internal set; }
+    }
+}
