@@ -201,8 +201,6 @@ public class OptionsMenu : MonoBehaviour {
     public void ActivateResolutionButtons() {
         StartCoroutine(ResolutionButtonsActive());
         _cameraSounds.PlayAudio(0, 0.5f, false);
-        // This click sound is played twice.
-        _cameraSounds.PlayAudio(0, 0.5f, false);
     }
 
     public void ActivateVsyncButtons() {
@@ -490,9 +488,7 @@ public class OptionsMenu : MonoBehaviour {
     /// Enable or disable the main default menu buttons
     /// </summary>
     void SetDefaultButtonsInteractable(bool _interactableState) {
-        // The last child is skipped, so one button under this parent is never enabled or disabled
-        // here.
-        for (int a = 0; a < _buttonParent.transform.childCount-1; a++) {
+        for (int a = 0; a < _buttonParent.transform.childCount; a++) {
             _buttonParent.transform.GetChild(a).GetComponent<Button>().interactable = _interactableState;
             string _animTrigger;
 
