@@ -34,6 +34,7 @@ public class MomMonsterEnding : MonoBehaviour
 
             ShakeClouds();
             StartCoroutine(PlaySong());
+            StartCoroutine(FadeOut());
         }
     }
 
