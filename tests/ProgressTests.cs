@@ -66,6 +66,23 @@ public class ProgressTests : SceneTest
     }
 
     [Fact]
+    public void TheNextSceneReadsTheSavedSettingsAndStatsBackAtAwake()
+    {
+        EngineHost.Step();
+        EasySaveLoad.Instance.SaveVsyncCount(0);
+        EasySaveLoad.Instance.SaveWindowedMode(true);
+        EasySaveLoad.Instance.SpiritAwakened();
+        Object.Destroy(EasySaveLoad.Instance.gameObject);
+        EngineHost.Step();
+        EasySaveLoad _next = Make<EasySaveLoad>("NextScene", Vector3.zero);
+
+        Assert.Same(_next, EasySaveLoad.Instance);
+        Assert.Equal(0, _next._vSyncCount);
+        Assert.True(_next._windowedMode);
+        Assert.Equal(1, _next._spiritsAwakened);
+    }
+
+    [Fact]
     public void RespawnPutsNyahAtTheCheckpointAndTheFireflyByHer()
     {
         int _raised = 0;
