@@ -79,10 +79,9 @@ namespace UnityEngine
             Physics.Reset();
             PlayerPrefs.DeleteAll();
             AudioListener.volume = 1;
-            Screen.SetResolution(1920, 1080, true);
-            QualitySettings.SetQualityLevel(3, true);
-            RenderSettings.fogColor = new Color(0.5f, 0.5f, 0.5f, 1);
-            RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1);
+            Screen.Reset();
+            QualitySettings.Reset();
+            RenderSettings.Reset();
             SceneManager.Reset();
             Rewired.ReInput.Reset();
             Random.Reset();

@@ -11,7 +11,12 @@ namespace UnityEngine
 
         static HashSet<(Collider, Collider)> _contacts = new HashSet<(Collider, Collider)>();
 
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        public static Vector3 gravity;
+
+        static Physics()
+        {
+            Reset();
+        }
 
         internal static void Reset()
         {

@@ -5,11 +5,21 @@ namespace UnityEngine
     public static class QualitySettings
     {
         static readonly int[] _levelVSync = { 0, 0, 1, 1, 1, 1 };
-        static int _level = 3;
+        static int _level;
 
         public static string[] names { get { return new[] { "Very Low", "Low", "Medium", "High", "Very High", "Ultra" }; } }
 
-        public static int vSyncCount = 1;
+        public static int vSyncCount;
+
+        static QualitySettings()
+        {
+            Reset();
+        }
+
+        internal static void Reset()
+        {
+            SetQualityLevel(3, true);
+        }
 
         public static int GetQualityLevel()
         {

@@ -3,11 +3,21 @@ namespace UnityEngine
 {
     public static class Screen
     {
-        public static int width { get; private set; } = 1920;
+        static Screen()
+        {
+            Reset();
+        }
 
-        public static int height { get; private set; } = 1080;
+        internal static void Reset()
+        {
+            SetResolution(1920, 1080, true);
+        }
 
-        public static bool fullScreen { get; set; } = true;
+        public static int width { get; private set; }
+
+        public static int height { get; private set; }
+
+        public static bool fullScreen { get; set; }
 
         public static void SetResolution(int _width, int _height, bool _fullscreen)
         {
