@@ -40,7 +40,7 @@ public class NyahTests : SceneTest
     [Fact]
     public void WithoutGroundSheIsAirborneWithAirControlAndLandsGrounded()
     {
-        _level._nyah.transform.position = new Vector3(0, 60, 0);
+        _level._nyah.transform.position = new Vector3(0, 50, 0);
         Input.SetAxis("Horizontal_1", 1);
         EngineHost.Step();
         Body.velocity = new Vector3(5, 0, 0);
@@ -51,8 +51,14 @@ public class NyahTests : SceneTest
         Assert.Equal(_level._nyah._dragAir, Body.drag);
         Assert.True(Body.velocity.x > 10);
 
-        EngineHost.StepSeconds(2.5f);
+        while (!_level._nyah._isGrounded)
+        {
+            EngineHost.Step();
+        }
+        float _landingX = _level._nyah.transform.position.x;
+        EngineHost.StepSeconds(0.1f);
         Assert.True(Anim.GetBool("Grounded") && _level._nyah._isGrounded);
+        Assert.InRange(_level._nyah.transform.position.x, _landingX, _landingX + 5);
         Assert.Equal(7.4f, Capsule.height);
         Assert.Equal(_level._nyah._dragGround, Body.drag);
         Assert.Equal(1, EasySaveLoad.Instance._longestAirTime);

@@ -93,7 +93,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Moves the body one axis at a time and puts it back against any solid collider it would enter.
+        /// Pushes the body out of the solid colliders it already overlaps, the shortest way, then moves it one
+        /// axis at a time and puts it back against the face of any solid collider that the move crossed.
         /// </summary>
         static void Move(Rigidbody _body, Vector3 _delta)
         {
@@ -104,6 +105,13 @@ namespace UnityEngine
                 if (_collider.enabled && !_collider.isTrigger)
                 {
                     (_collider.attachedRigidbody == _body ? _own : _others).Add(_collider);
+                }
+            }
+            foreach (Collider _mine in _own)
+            {
+                foreach (Collider _other in _others)
+                {
+                    PushOut(_body, _mine.bounds, _other.bounds);
                 }
             }
             for (int a = 0; a < 3; a++)
@@ -125,7 +133,7 @@ namespace UnityEngine
                         if (Touching(_m, _o, -Skin))
                         {
                             float _push = _delta[a] > 0 ? _o.min[a] - _m.max[a] : _o.max[a] - _m.min[a];
-                            _fix = Mathf.Abs(_push) > Mathf.Abs(_fix) ? _push : _fix;
+                            _fix = Mathf.Abs(_push) > Mathf.Abs(_fix) && Mathf.Abs(_push) <= Mathf.Abs(_delta[a]) + Skin ? _push : _fix;
                         }
                     }
                 }
@@ -138,6 +146,29 @@ namespace UnityEngine
                     _body.velocity = _velocity;
                 }
             }
+        }
+
+        static void PushOut(Rigidbody _body, Bounds _mine, Bounds _other)
+        {
+            if (!Touching(_mine, _other, -Skin))
+            {
+                return;
+            }
+            Vector3 _out = Vector3.zero;
+            float _least = float.PositiveInfinity;
+            for (int a = 0; a < 3; a++)
+            {
+                float _up = _other.max[a] - _mine.min[a];
+                float _down = _other.min[a] - _mine.max[a];
+                float _push = _up < -_down ? _up : _down;
+                if (Mathf.Abs(_push) < _least)
+                {
+                    _least = Mathf.Abs(_push);
+                    _out = Vector3.zero;
+                    _out[a] = _push;
+                }
+            }
+            _body.transform.position += _out;
         }
 
         static bool Touching(Bounds _a, Bounds _b, float _margin)
