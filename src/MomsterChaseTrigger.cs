@@ -38,6 +38,11 @@ public class MomsterChaseTrigger : MonoBehaviour
         _momsterAnim.SetTrigger("RestartChase");
     }
 
+    void OnDestroy()
+    {
+        RespawnManagerScript.NyahRespawned -= RestartChase;
+    }
+
     void TriggerDeActivateChildren()
     {
         _momsterAnim.SetTrigger("DeActivateChildren");

@@ -34,6 +34,11 @@ public class PlaytestMenu : MonoBehaviour
         _fadeInComplete = true;
     }
 
+    private void OnDestroy()
+    {
+        CameraFade.FadeInComplete -= FadeInComplete;
+    }
+
     IEnumerator ActivateText()
     {
         _playtestText.SetActive(true);

@@ -100,6 +100,11 @@ public class Roomba : MonoBehaviour
       StartCoroutine(FlickerSprite(true));
    }
 
+   void OnDestroy()
+   {
+      RespawnManagerScript.NyahRespawned -= ReturnToDefault;
+   }
+
    /// <summary>
    /// Unlike ReturnToDefault, this leaves the position and collider as they are and keeps the
    /// respawn subscription.

@@ -44,6 +44,10 @@ public class TriggerTests : SceneTest
         RespawnManagerScript.Instance.RespawnNyah();
         Assert.Equal(2, _chase._momsterAnim.TriggerCount("RestartChase"));
         Assert.False(_level._firefly.gameObject.activeSelf);
+        Object.Destroy(_chase.gameObject);
+        EngineHost.Step();
+        RespawnManagerScript.Instance.RespawnNyah();
+        Assert.Equal(2, _chase._momsterAnim.TriggerCount("RestartChase"));
     }
 
     [Fact]

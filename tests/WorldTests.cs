@@ -136,6 +136,11 @@ public class WorldTests : SceneTest
         RespawnManagerScript.Instance.RespawnNyah();
         Assert.Equal(new Vector3(-6, 2, 0), _roomba.transform.position);
         Assert.True(_roomba.GetComponent<Collider>().enabled);
+        EngineHost.Step(2);
+        Assert.Equal(2, EasySaveLoad.Instance._spiritsAwakened);
+        Object.Destroy(_roomba);
+        EngineHost.Step();
+        RespawnManagerScript.Instance.RespawnNyah();
     }
 
     [Fact]

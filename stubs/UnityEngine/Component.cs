@@ -7,7 +7,17 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return _gameObject; } }
 
-        public Transform transform { get { return _gameObject.transform; } }
+        public Transform transform
+        {
+            get
+            {
+                if (_destroyed)
+                {
+                    throw new MissingReferenceException("The " + GetType().Name + " has been destroyed but is still being accessed.");
+                }
+                return _gameObject.transform;
+            }
+        }
 
         public string tag { get { return _gameObject.tag; } }
 

@@ -57,10 +57,17 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Empties the scene and puts the clock, input, saved prefs and engine settings back to a fresh start.
+        /// Empties the scene (OnDestroy to each script that woke, as an unloaded scene gives) and puts the clock, input, saved prefs and engine settings back to a fresh start.
         /// </summary>
         public static void Clear()
         {
+            foreach (MonoBehaviour _behaviour in _behaviours.ToArray())
+            {
+                if (_behaviour._awoken && !_behaviour._destroyed)
+                {
+                    Call(_behaviour, "OnDestroy", null);
+                }
+            }
             foreach (GameObject _object in _objects)
             {
                 _object._destroyed = true;
@@ -239,6 +246,10 @@ namespace UnityEngine
                     Sync(_behaviour);
                     _behaviour.StopAllCoroutines();
                     _behaviours.Remove(_behaviour);
+                    if (_behaviour._awoken)
+                    {
+                        Call(_behaviour, "OnDestroy", null);
+                    }
                 }
             }
         }
