@@ -6,8 +6,8 @@ using UnityEngine;
 public class RagDollCollisionCheck : MonoBehaviour {
 
     /// <summary>
-    /// Shared by every body part. Each part sets the same grounded flag, so the last enter or exit
-    /// event decides its value.
+    /// Shared by every body part. The parts count their ground contacts on it, so the flag stays set
+    /// while any part still touches the ground.
     /// </summary>
     RagDollControl _ragDollControlScript;
 
@@ -27,6 +27,7 @@ public class RagDollCollisionCheck : MonoBehaviour {
 
         //Check if collider is of tag Ground, in which can the player is on the ground.
         if (_col.transform.tag == "Ground") {
+            _ragDollControlScript._groundContacts++;
             _ragDollControlScript._grounded = true;
         }
     }
@@ -39,15 +40,14 @@ public class RagDollCollisionCheck : MonoBehaviour {
     }
 
     /// <summary>
-    /// If the object left has tag Ground, than player is NOT on the ground.
+    /// If the object left has tag Ground and no other ground contact is left, than player is NOT on the ground.
     /// </summary>
     void OnCollisionExit(Collision _col) {
 
-        //Check if collider is of tag Ground, in which can the player is not on the ground.
+        //Check if collider is of tag Ground, in which can the player is not on the ground once no contact is left.
         if (_col.transform.tag == "Ground") {
-            // Any single part leaving the ground clears the flag, even if other parts are still
-            // touching it.
-            _ragDollControlScript._grounded = false;
+            _ragDollControlScript._groundContacts--;
+            _ragDollControlScript._grounded = _ragDollControlScript._groundContacts > 0;
         }
     }
 }

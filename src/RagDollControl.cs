@@ -6,4 +6,5 @@ using UnityEngine;
 public class RagDollControl : MonoBehaviour
 {
     public bool _grounded;
+    public int _groundContacts;
 }

@@ -198,10 +198,14 @@ public class WorldTests : SceneTest
         _leg.AddComponent<Rigidbody>();
         _leg.AddComponent<RagDollCollisionCheck>();
         _leg.transform.SetParent(_ragDoll.transform);
+        GameObject _arm = Object.Instantiate(_leg, new Vector3(34, 2, 0), Quaternion.identity, _ragDoll.transform);
         EngineHost.StepSeconds(1);
         Assert.True(_root._grounded);
 
         _leg.transform.position = new Vector3(30, 20, 0);
+        EngineHost.Step(2);
+        Assert.True(_root._grounded);
+        _arm.transform.position = new Vector3(34, 20, 0);
         EngineHost.Step(2);
         Assert.False(_root._grounded);
     }
