@@ -11,6 +11,7 @@ public class PaperAirplaneTrigger : MonoBehaviour
         {
             if (_col.gameObject == NyahControl.Instance.gameObject)
             {
+                _triggered = true;
                 CheckWithCollectableManager();
             }
         }        

@@ -163,7 +163,9 @@ public class TriggerTests : SceneTest
         Assert.False(_collected.activeSelf);
         Assert.False(_airplane._paperAirplane.activeSelf);
         _collectables._inActiveCollectables.Clear();
-        Enter(_airplane);
+        PaperAirplaneTrigger _second = Trigger<PaperAirplaneTrigger>();
+        _second._paperAirplane = _airplane._paperAirplane;
+        Enter(_second);
         Assert.True(_airplane._paperAirplane.activeSelf);
     }
 
