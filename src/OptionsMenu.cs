@@ -505,8 +505,7 @@ public class OptionsMenu : MonoBehaviour {
     /// Set the resume button as the starting selected button.
     /// </summary>
     void SetResumeButtonHighlighted() {
-        GameObject _temp = _buttonParent.transform.GetChild(0).gameObject;
-        MenuManager.Instance.SetFirstSelected(_temp);
+        MenuManager.Instance.SetFirstSelected(_buttonParent.transform.GetChild(0).gameObject);
     }
 
     /// <summary>
@@ -515,13 +514,13 @@ public class OptionsMenu : MonoBehaviour {
     public void SetGraphicsLevel(string _name) {
         _cameraSounds.PlayAudio(0, 0.5f, false);
 
-        string[] _temp = QualitySettings.names;
+        string[] _qualityNames = QualitySettings.names;
 
-        for (int a = 0; a < _temp.Length; a++) {
+        for (int a = 0; a < _qualityNames.Length; a++) {
 
             // The button's string must match a QualitySettings name exactly. Any other string
             // changes nothing and shows no message.
-            if (_name == _temp[a]) {
+            if (_name == _qualityNames[a]) {
                 // true applies expensive changes such as anti-aliasing immediately.
                 QualitySettings.SetQualityLevel(a, true);
                 StartCoroutine(SetCurrentGraphicsLevelButton());
@@ -542,12 +541,12 @@ public class OptionsMenu : MonoBehaviour {
         string _currentQuality = _qualityNames[QualitySettings.GetQualityLevel()];
 
         for (int a = 0; a < _graphicsLevelButtons.transform.childCount; a++) {
-            Transform _test = _graphicsLevelButtons.transform.GetChild(a);
+            Transform _levelButton = _graphicsLevelButtons.transform.GetChild(a);
 
             // Button GameObjects must be named exactly like the quality levels for the underline
             // to move.
-            if (_test.name == _currentQuality) {
-                _graphicsCurrentSprite.transform.position = _test.position;
+            if (_levelButton.name == _currentQuality) {
+                _graphicsCurrentSprite.transform.position = _levelButton.position;
             }
         }
     }
@@ -614,20 +613,20 @@ public class OptionsMenu : MonoBehaviour {
         int _resId = EasySaveLoad.Instance.GetSavedScreenResolution();
 
         for (int a = 0; a < _resolutionNumberButtons.transform.childCount; a++) {
-            Transform _test = _resolutionNumberButtons.transform.GetChild(a);
+            Transform _numberButton = _resolutionNumberButtons.transform.GetChild(a);
             // Each resolution button must be named with its integer id; any other name makes
             // int.Parse throw.
-            int _num = int.Parse(_test.name);
+            int _num = int.Parse(_numberButton.name);
 
             if (_resId == _num) {
-                _resNumberUnderline.transform.position = _test.position;
+                _resNumberUnderline.transform.position = _numberButton.position;
                 continue;
             }
 
             // A saved id of 0 means nothing has been chosen yet, so the underline goes to button 4
             // (1366x768).
             if (_resId == 0 && _num == 4) {
-                _resNumberUnderline.transform.position = _test.position;
+                _resNumberUnderline.transform.position = _numberButton.position;
                 continue;
             }
         }
