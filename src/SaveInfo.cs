@@ -86,8 +86,7 @@ public class SaveInfo : MonoBehaviour
 
    public string GetLightName()
    {
-      string _saveName = PlayerPrefs.GetString("_enviroLightSource");
-      return _saveName;
+      return PlayerPrefs.GetString("_enviroLightSource");
    }
 
    public void SaveCameraSetup(Vector3 _localRotation, Vector3 _localPosition)
