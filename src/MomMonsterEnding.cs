@@ -47,14 +47,14 @@ public class MomMonsterEnding : MonoBehaviour
     {
         float t = 0;
 
-        float _tempVol = _song.volume;
+        float _fullVolume = _song.volume;
         _song.volume = 0;
         _song.Play();
 
         while (t < 3)
         {
             t += Time.deltaTime;
-            _song.volume = Mathf.Lerp(0, _tempVol, t / 3);
+            _song.volume = Mathf.Lerp(0, _fullVolume, t / 3);
 
             yield return null;
         }
