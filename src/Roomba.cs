@@ -69,7 +69,7 @@ public class Roomba : MonoBehaviour
       _rb.isKinematic = false;
       StartCoroutine(FlickerSprite(false));
       _eyes.SetActive(true);
-      _instPrefab.MakePrefab(0, _eyes.transform.position, Quaternion.Euler(0f, 0f, 0f), 2f);
+      _instPrefab.MakePrefab(0, _eyes.transform.position, Quaternion.identity, 2f);
       _audioSource.PlayOneShot(_triggeredAudio, 1.25f);
       // The pause between the two sounds gives the player warning before the chase begins.
       yield return new WaitForSeconds(0.75f);
